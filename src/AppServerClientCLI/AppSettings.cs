@@ -132,7 +132,7 @@ namespace AppServerClientCLI
 
                     using (RegistryKey key = Registry.CurrentUser)
                     {
-                        key.DeleteSubKeyTree(_regkeyAudit);
+                        key.DeleteSubKeyTree(_regkeyAudit, false);
                     }
                 }
                 finally

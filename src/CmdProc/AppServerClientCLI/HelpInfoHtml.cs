@@ -108,7 +108,7 @@ namespace AppServerClientCLI
 		{
 			try
 			{
-				var filepath = folder + @"\" + entry.command + ".html";
+				var filepath = Path.Combine(folder, entry.command + ".html");
 
 				var file = new StreamWriter(filepath, false);
 				var writer = new HtmlHelpWriter();
@@ -174,7 +174,7 @@ namespace AppServerClientCLI
 				string templatesPath = GetFullPath("templateindex.html");
 				string[] lines = File.ReadLines(templatesPath).ToArray();
 
-				var filepath = folder + @"\" + "index.html";
+				var filepath = Path.Combine(folder, "index.html");
 
 				var file = new StreamWriter(filepath, false);
 				var writer = new HtmlHelpWriter();
@@ -381,19 +381,8 @@ namespace AppServerClientCLI
 		public static string GetFullPath(string file)
 		//------------------------------------------------------------
 		{
-			// ejecutable actual
-			Process currentprocess = Process.GetCurrentProcess();
-			string filepath = currentprocess.MainModule.FileName;
-			string filename = currentprocess.MainModule.ModuleName;
-
-			// cambiar a minúsculas
-			filepath = filepath.ToLower();
-			filename = filename.ToLower();
-
-			// cambiar el nombre de archivo
-			filepath = filepath.Replace(filename, file);
-
-			return filepath;
+			// carpeta del ejecutable del CLI (bajo Mono, MainModule es el binario de mono)
+			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
 		}
 	}
 

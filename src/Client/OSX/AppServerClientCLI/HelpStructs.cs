@@ -17,7 +17,7 @@ namespace AppServerClientCLI
         public string description;
     }
 
-    public class HelpInfoEntry
+    public partial class HelpInfoEntry
     {
         public string command;
         public string[] alternatecmds;
