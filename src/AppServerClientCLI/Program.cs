@@ -188,7 +188,7 @@ namespace AppServerClientCLI
         {
             Console.WriteLine("Press any key to continue...");
             if (Console.IsInputRedirected)
-                Console.Read();
+                Console.ReadLine();
             else
                 Console.ReadKey(true);
         }
@@ -326,6 +326,7 @@ namespace AppServerClientCLI
         ///
 
         // Starts the client beside the CLI with the switches given, and waits until it answers.
+        // Its output is not the CLI's, so that whoever reads the CLI's output is not kept waiting by the client.
         private static bool StartClient(string[] args)
         {
             List<string> switches = new List<string>();
@@ -336,13 +337,18 @@ namespace AppServerClientCLI
             }
             try
             {
-                Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ClientExe), string.Join(" ", switches)) { UseShellExecute = false });
+                Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ClientExe), string.Join(" ", switches)) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             }
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
                 return false;
             }
+            return WaitForClient();
+        }
+
+        private static bool WaitForClient()
+        {
             for (int i = 0; i < 10; ++i)
             {
                 if (connector.IsClientRunning())
@@ -552,7 +558,10 @@ namespace AppServerClientCLI
                 receiver = new ConsoleReceiver(mode);
                 connector.receiver = receiver.Handle.ToInt32();
             }
-            SendCommand(id, data, ref args, ref ret);
+            if (SendCommand(id, data, ref args, ref ret) == 0 && id == (int)ConsoleCommands.RESTARTCLIENT)
+            {
+                WaitForClient();
+            }
             connector.receiver = 0;
             if (receiver != null && ret.ReturnCode == 0)
             {
