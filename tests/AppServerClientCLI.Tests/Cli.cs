@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -44,6 +45,12 @@ namespace AppServerClientCLI.Tests
             return RunWithInput("", args);
         }
 
+        public (int Code, JObject Json) RunJson(params string[] args)
+        {
+            var (code, output) = Run(args);
+            return (code, JObject.Parse(output));
+        }
+
         private static string Quote(string arg)
         {
             return arg.Length == 0 || arg.Contains(' ') ? "\"" + arg + "\"" : arg;
@@ -52,6 +59,21 @@ namespace AppServerClientCLI.Tests
         public virtual void Dispose()
         {
             Directory.Delete(Home, true);
+        }
+    }
+
+    // The CLI with the client stand-in started by startclient, stopped when the tests are done.
+    public class ClientFixture : Cli
+    {
+        public ClientFixture()
+        {
+            Assert.Equal(0, Run("startclient").Code);
+        }
+
+        public override void Dispose()
+        {
+            Run("stopclient");
+            base.Dispose();
         }
     }
 }
