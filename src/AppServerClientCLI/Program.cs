@@ -133,21 +133,15 @@ namespace AppServerClientCLI
             return ret;
         }
 
-        // The JSON that every command prints: "Result" first, then the fields of the reply.
+        // The JSON that every command prints: "Result" first, then the fields of the reply's data and message.
         public static JObject GetJsonOutput(AppServerApiReturn result)
         {
             ErrorCodes.m_dctErrorCodes.TryGetValue(result.ReturnCode, out string text);
             JObject output = new JObject { { "Result", text ?? result.ReturnCode.ToString() } };
-            if (!string.IsNullOrEmpty(result.JsonData))
+            foreach (string json in new[] { result.JsonData, result.Message })
             {
-                output.Merge(JObject.Parse(result.JsonData));
-            }
-            if (!string.IsNullOrEmpty(result.Message))
-            {
-                if (result.Message.TrimStart().StartsWith("{"))
-                    output.Merge(JObject.Parse(result.Message));
-                else
-                    output.Add("Message", result.Message);
+                if (!string.IsNullOrEmpty(json))
+                    output.Merge(JObject.Parse(json));
             }
             return output;
         }
@@ -198,7 +192,6 @@ namespace AppServerClientCLI
         ///
         private static int RunCommand(int id, ref string[] args)
         {
-            HelpInfo help = GetHelpInfo();
             switch ((ConsoleCommands)id)
             {
                 case ConsoleCommands.HELP:
@@ -208,7 +201,7 @@ namespace AppServerClientCLI
                         string file = GetArgOrAsk(args, "File name: ");
                         if (string.IsNullOrEmpty(file))
                             return PrintMissingArg("filename");
-                        return help.SaveToTxtFile(file) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedToSaveSettings });
+                        return GetHelpInfo().SaveToTxtFile(file) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedToSaveSettings });
                     }
                 case ConsoleCommands.GENERATEHELPHTML:
                 case ConsoleCommands.GENERATEHELPMD:
@@ -218,10 +211,10 @@ namespace AppServerClientCLI
                             return PrintMissingArg("folder");
                         Directory.CreateDirectory(folder);
                         helpfolderformat format = id == (int)ConsoleCommands.GENERATEHELPHTML ? helpfolderformat.HTML : helpfolderformat.MD;
-                        return help.SaveAllInfoToFolder(folder, format) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedToSaveSettings });
+                        return GetHelpInfo().SaveAllInfoToFolder(folder, format) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedToSaveSettings });
                     }
                 case ConsoleCommands.VERSION:
-                    return Version(help);
+                    return Version(GetHelpInfo());
                 case ConsoleCommands.ENABLELOG:
                 case ConsoleCommands.DISABLELOG:
                     AppSettings.EnableLog(id == (int)ConsoleCommands.ENABLELOG);
@@ -248,7 +241,7 @@ namespace AppServerClientCLI
                     AppSettings.ClearAudit();
                     return 0;
                 case ConsoleCommands.GETAUDIT:
-                    return GetAudit(help, args);
+                    return GetAudit(GetHelpInfo(), args);
                 case ConsoleCommands.STARTCLIENT:
                     {
                         bool bStarted = StartClient(args);
