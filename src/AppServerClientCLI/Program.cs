@@ -624,8 +624,9 @@ namespace AppServerClientCLI
                     Console.Clear();
                     break;
                 case (int)COMMANDIDS.INTERNAL_LOOP:
-                    if (args.Length < 2 || !int.TryParse(args[1], out loopCount))
+                    if (args.Length < 2 || !int.TryParse(args[1], out int iterations))
                         return PrintMissingArg("iterations");
+                    loopCount = iterations;
                     break;
                 case (int)COMMANDIDS.INTERNAL_SLEEP:
                     if (args.Length < 2 || !int.TryParse(args[1], out int seconds))

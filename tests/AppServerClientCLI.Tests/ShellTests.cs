@@ -70,10 +70,10 @@ namespace AppServerClientCLI.Tests
         [Fact]
         public void LoopRunsTheNextCommandNTimes()
         {
-            var (code, output) = cli.RunWithInput("loop 3\nversion\nversion\nloop\nquit\n");
+            var (code, output) = cli.RunWithInput("loop 3\nversion\nversion\nloop\nloop many\nversion\nquit\n");
 
             Assert.Equal(0, code);
-            Assert.Equal(4, Count(output, "\"TotalCommands\""));
+            Assert.Equal(5, Count(output, "\"TotalCommands\""));
             Assert.Contains("\"iterations\"", output);
         }
 
