@@ -588,24 +588,26 @@ namespace AppServerClientCLI
             connector.receiver = receiver.Handle.ToInt32();
 
             SendCommand((int)ConsoleCommands.STARTNOTIFICATIONS, new JObject(), ref args, ref ret);
+            // Ctrl+C is caught before the reply is shown, so that a key pressed once it is seen ends the receiver
+            ConsoleCancelEventHandler onCancel = (sender, e) =>
+            {
+                e.Cancel = true;
+                receiver.BeginInvoke(new Action(receiver.Exit));
+            };
+            if (nowait == 0)
+                Console.CancelKeyPress += onCancel;
             int code = PrintResult(ret);
             if (code == 0)
             {
                 if (nowait == 0)
                 {
-                    ConsoleCancelEventHandler onCancel = (sender, e) =>
-                    {
-                        e.Cancel = true;
-                        receiver.BeginInvoke(new Action(receiver.Exit));
-                    };
-                    Console.CancelKeyPress += onCancel;
                     Application.Run(receiver);
-                    Console.CancelKeyPress -= onCancel;
                     AppSettings.bQuit = true;
                 }
                 AppServerApiReturn stop = new AppServerApiReturn();
                 connector.rawSendCommand((int)ConsoleCommands.STOPNOTIFICATIONS, new JObject(), ref stop);
             }
+            Console.CancelKeyPress -= onCancel;
             connector.receiver = 0;
             return code;
         }

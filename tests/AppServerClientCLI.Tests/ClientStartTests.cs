@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
+using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -87,15 +88,25 @@ namespace AppServerClientCLI.Tests
                 RedirectStandardOutput = true
             };
             info.EnvironmentVariables["HOME"] = cli.Home;
+            // Mono catches Ctrl+C only on a terminal it knows; CI may run with TERM=dumb
+            info.EnvironmentVariables["TERM"] = "xterm";
             using (Process process = Process.Start(info))
             {
-                Thread.Sleep(3000);
+                // Ctrl+C once the reply is shown, as a user would press it
+                string output = "";
+                Task<string> read = process.StandardOutput.ReadLineAsync();
+                while (!output.Contains("\"apptitle\"") && read.Wait(30000) && read.Result != null)
+                {
+                    output += read.Result;
+                    read = process.StandardOutput.ReadLineAsync();
+                }
+                Assert.Contains("\"apptitle\"", output);
+                Thread.Sleep(500);
                 Assert.False(process.HasExited);
                 process.StandardInput.Write("\x03");
                 process.StandardInput.Flush();
                 Assert.True(process.WaitForExit(20000));
                 Assert.Equal(0, process.ExitCode);
-                Assert.Contains("\"apptitle\"", process.StandardOutput.ReadToEnd());
             }
         }
 
