@@ -76,7 +76,7 @@ namespace AppServerClientCLI.Tests
         }
 
         [Fact]
-        public void NotificationsRunUntilCtrlC()
+        public async Task NotificationsRunUntilCtrlC()
         {
             cli.Run("startclient");
             // Ctrl+C as a user types it: in a terminal, which script gives
@@ -95,9 +95,9 @@ namespace AppServerClientCLI.Tests
                 // Ctrl+C once the reply is shown, as a user would press it
                 string output = "";
                 Task<string> read = process.StandardOutput.ReadLineAsync();
-                while (!output.Contains("\"apptitle\"") && read.Wait(30000) && read.Result != null)
+                while (!output.Contains("\"apptitle\"") && await Task.WhenAny(read, Task.Delay(30000)) == read && await read != null)
                 {
-                    output += read.Result;
+                    output += await read;
                     read = process.StandardOutput.ReadLineAsync();
                 }
                 Assert.Contains("\"apptitle\"", output);
