@@ -71,8 +71,7 @@ namespace AppServerClientCLI
         // One line of the shell: kept while recording, run as many times as loop asked.
         private static int RunLine(string line, bool bRecord)
         {
-            string[] args = StripComment(Regex.Matches(line, "\"([^\"]*)\"|\\S+").Cast<Match>()
-                .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray());
+            string[] args = SplitLine(line);
             if (args.Length == 0)
                 return 0;
 
@@ -92,6 +91,13 @@ namespace AppServerClientCLI
             }
             AppSettings.bInLoop = false;
             return ret;
+        }
+
+        // The words of a line as the shell reads them: a quoted argument is one word.
+        private static string[] SplitLine(string line)
+        {
+            return StripComment(Regex.Matches(line, "\"([^\"]*)\"|\\S+").Cast<Match>()
+                .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray());
         }
 
         // A // comment ends the command line; a line that starts with one is the comment command.
@@ -704,7 +710,8 @@ namespace AppServerClientCLI
             {
                 if (ret != 0 || AppSettings.bQuit)
                     break;
-                int id = GetCommandId(line.Trim().Split(' ')[0]);
+                string[] words = SplitLine(line);
+                int id = words.Length > 0 ? GetCommandId(words[0]) : -1;
                 if (AppSettings.bRecordDebugMode && (id == (int)COMMANDIDS.INTERNAL_SLEEP || id == (int)COMMANDIDS.INTERNAL_DEBUGPAUSE))
                     continue;
                 Console.WriteLine("> " + line);
