@@ -79,8 +79,8 @@ namespace AppServerClientCLI.Tests
         public async Task NotificationsRunUntilCtrlC()
         {
             cli.Run("startclient");
-            // Ctrl+C as a user types it: in a terminal, which script gives
-            ProcessStartInfo info = new ProcessStartInfo("script", "-qfec \"mono AppServerClientCLI.exe startnotifications\" /dev/null")
+            // Ctrl+C as a user types it: in a terminal, which script gives; exec, so that a shell such as dash does not take the Ctrl+C too
+            ProcessStartInfo info = new ProcessStartInfo("script", "-qfec \"exec mono AppServerClientCLI.exe startnotifications\" /dev/null")
             {
                 WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
                 UseShellExecute = false,
