@@ -706,9 +706,11 @@ namespace AppServerClientCLI
         private static int PlayRecords(string[] args)
         {
             int ret = args.Length > 1 ? RecordsFile(args[1], false) : 0;
+            if (ret != 0)
+                return ret;
             foreach (string line in AppSettings.records.ToList())
             {
-                if (ret != 0 || AppSettings.bQuit)
+                if (AppSettings.bQuit)
                     break;
                 string[] words = SplitLine(line);
                 int id = words.Length > 0 ? GetCommandId(words[0]) : -1;
@@ -719,7 +721,7 @@ namespace AppServerClientCLI
                 if (AppSettings.bRecordDebugMode)
                     WaitForKey();
             }
-            return ret;
+            return 0;
         }
     }
 }
