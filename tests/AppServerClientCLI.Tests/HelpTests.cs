@@ -172,7 +172,7 @@ namespace AppServerClientCLI.Tests
             Assert.Contains("Can be used with RDP connections only", page);
             Assert.Contains("AppServerClientCLI setsmartsizing -id rdp:5 -type disabled", page);
             Assert.Contains("<a href=\"getsmartsizing.html\">getsmartsizing</a>", page);
-            Assert.DoesNotContain("%", page.Substring(page.IndexOf("<body>")));
+            Assert.DoesNotContain("%", page);
         }
 
         [Fact]

@@ -124,7 +124,8 @@ namespace AppServerClientCLI
 					// Si es un estilo, aprender los tags
 					if (line.Contains("%START_STYLE"))
 					{
-						ProcessStyle(templatelines, li);
+						ProcessStyle(templatelines, ref li);
+						continue;
 					}
 					else
 					{
@@ -189,7 +190,8 @@ namespace AppServerClientCLI
 					// Si es un estilo, aprender los tags
 					if (line.Contains("%START_STYLE%"))
 					{
-						ProcessStyle(lines, li);
+						ProcessStyle(lines, ref li);
+						continue;
 					}
 					else
 					{
@@ -290,7 +292,7 @@ namespace AppServerClientCLI
 		}
 
 		//------------------------------------------------------------
-		private void ProcessStyle(string[] templatelines, int i)
+		private void ProcessStyle(string[] templatelines, ref int i)
 		//------------------------------------------------------------
 		{
 			try
@@ -344,7 +346,6 @@ namespace AppServerClientCLI
 				line = templatelines[index];
 				if (line.StartsWith("%END_"))
 				{
-					index = index + 1;
 					string[] buffer_array = block.ToArray();
 					writer.SetBlockInfo(buffer_array);
 
