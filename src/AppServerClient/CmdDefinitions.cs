@@ -368,7 +368,7 @@ namespace AppServerClient
         };
     }
 
-    public static class SetSmartSizingnDefinitions
+    public static class SetSmartSizingDefinitions
     {
         // The values of the smartsizing setting.
         public static Dictionary<string, int> m_dctCommandTypes = new Dictionary<string, int>

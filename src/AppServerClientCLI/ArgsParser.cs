@@ -188,7 +188,7 @@ namespace AppServerClientCLI
         {
             List<string> missingArgs = new List<string>();
 
-            GetArgIntFromStringDictionary(ref args, "type", out cmdData.type, SetSmartSizingnDefinitions.m_dctCommandTypes, missingArgs, 0);
+            GetArgIntFromStringDictionary(ref args, "type", out cmdData.type, SetSmartSizingDefinitions.m_dctCommandTypes, missingArgs, 0);
             GetArgString(ref args, "id", out cmdData.id, missingArgs);
 
             if (missingArgs.Count > 0)
@@ -261,7 +261,7 @@ namespace AppServerClientCLI
 
         }
 
-        public static bool GetSetSharedDeviceoArgs(ref string[] args, ref AppServerApiSetSharedDevice cmdData, ref AppServerApiReturn retData)
+        public static bool GetSetSharedDeviceArgs(ref string[] args, ref AppServerApiSetSharedDevice cmdData, ref AppServerApiReturn retData)
         {
             List<string> missingArgs = new List<string>();
 

@@ -185,7 +185,7 @@ namespace AppServerClientCLI
         public enum ReturnCodes
         {
             ok = 0,
-            ParasmeterIdentifierNotFound = 1,
+            ParameterIdentifierNotFound = 1,
             MandatoryParameterNotFound = 3,
             ParameterValueOutsideRange = 3,
             ConnectionProfileNotFound = 4,

@@ -39,7 +39,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.ConnectionProfileNotFound,
@@ -72,7 +72,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.ConnectionProfileNotFound,
@@ -108,7 +108,7 @@ namespace AppServerClientCLI
                    },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ConnectionProfileBusy,
                        (int)HelpInfoEntry.ReturnCodes.UnknownError
                     },
@@ -138,7 +138,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.ConnectionProfileNotFound,
@@ -172,7 +172,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.ConnectionProfileNotFound,
@@ -407,7 +407,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.ConnectionProfileNotFound,
@@ -451,7 +451,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.UnknownError
                     },
@@ -489,7 +489,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.UnknownError
                     },
@@ -520,7 +520,7 @@ namespace AppServerClientCLI
                    description = "returns the sessions information.",
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.UnknownError
@@ -590,7 +590,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.UnknownError
@@ -624,7 +624,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.UnknownError
@@ -668,7 +668,7 @@ namespace AppServerClientCLI
                   },
                    returns = new int[] { 
                        (int)HelpInfoEntry.ReturnCodes.ok,
-                       (int)HelpInfoEntry.ReturnCodes.ParasmeterIdentifierNotFound,
+                       (int)HelpInfoEntry.ReturnCodes.ParameterIdentifierNotFound,
                        (int)HelpInfoEntry.ReturnCodes.ParameterValueOutsideRange,
                        (int)HelpInfoEntry.ReturnCodes.MandatoryParameterNotFound,
                        (int)HelpInfoEntry.ReturnCodes.UnknownError

@@ -30,7 +30,7 @@ namespace AppServerClientCLI
             AddDeleteConnection(ref dctHelp, ref category);
             AddGetSharedDevice(ref dctHelp, ref category);
             AddSetSharedDevice(ref dctHelp, ref category);
-            AddUpdateClearDevice(ref dctHelp, ref category);
+            AddClearSharedDevice(ref dctHelp, ref category);
         }
 
         private void AddListConnections(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
@@ -258,7 +258,7 @@ namespace AppServerClientCLI
             });
         }
 
-        private void AddUpdateClearDevice(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
+        private void AddClearSharedDevice(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
             dctHelp.Add(76, new HelpInfoEntry
             {

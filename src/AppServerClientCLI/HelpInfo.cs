@@ -316,7 +316,7 @@ namespace AppServerClientCLI
                 }
 
                 DumpInfoCmdDescription(helpcmd, ref entry);
-                DumpInfoAlternameNames(helpcmd, ref entry);
+                DumpInfoAlternateNames(helpcmd, ref entry);
                 DumpInfoCmdCategory(ref entry);
                 DumpInfoCmdArguments(helpcmd, ref entry);
                 DumpInfoCmdOutput(helpcmd, ref entry);
@@ -345,7 +345,7 @@ namespace AppServerClientCLI
             }
         }
 
-        public void DumpInfoAlternameNames(int helpcmd, ref HelpInfoEntry entry)
+        public void DumpInfoAlternateNames(int helpcmd, ref HelpInfoEntry entry)
         {
             if (entry.alternatecmds != null)
             {
@@ -359,8 +359,8 @@ namespace AppServerClientCLI
 
         private void VerifyArgsList(in int cmd, in string arguments, in HelpArgEntry[] argsmeaning)
         {
-            string expresion = cmd < 1000 ? @"-[^ \]]*(?: |\]|\z)" : @"[ \[][^ \[\]]*[ \]]";
-            MatchCollection matches = Regex.Matches(arguments, expresion);
+            string expression = cmd < 1000 ? @"-[^ \]]*(?: |\]|\z)" : @"[ \[][^ \[\]]*[ \]]";
+            MatchCollection matches = Regex.Matches(arguments, expression);
             for (int i = 0; i < matches.Count; ++i)
             {
                 string str = matches[i].Value.TrimStart('[').TrimStart(' ').TrimStart('-').TrimEnd(' ').TrimEnd(']');
@@ -608,12 +608,12 @@ namespace AppServerClientCLI
                 {
                     values[1] += _writer.GetError("not defined");
                 }
-                values[offsetDescription] = GetDescription(name) + GetFromatEntry(parent, name);
+                values[offsetDescription] = GetDescription(name) + GetFormatEntry(parent, name);
                 _writer.WriteRow(values);
             }
         }
 
-        private string GetFromatEntry(JToken? jObj, string childname)
+        private string GetFormatEntry(JToken? jObj, string childname)
         {
             string format = GetEntry(jObj, childname, "format");
             if (!string.IsNullOrEmpty(format))

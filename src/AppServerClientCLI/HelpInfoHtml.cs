@@ -242,7 +242,7 @@ namespace AppServerClientCLI
 				_helpinfo.DumpInfoInternalCommands(false, "*");
 
 			else if (blocktype == "ALTNAME")
-				_helpinfo.DumpInfoAlternameNames(helpcmd, ref entry);
+				_helpinfo.DumpInfoAlternateNames(helpcmd, ref entry);
 			else if (blocktype == "ARG")
 				_helpinfo.DumpInfoCmdArguments(helpcmd, ref entry);
 			else if (blocktype == "OUTPUT")

@@ -36,7 +36,7 @@ namespace AppServerClientCLI
 
                     _buffer.AppendLine("[Index](index.md)").AppendLine().AppendLine("# " + entry.command).AppendLine();
                     WriteLine(entry.command + ": " + entry.description);
-                    _helpinfo.DumpInfoAlternameNames(item.Key, ref entry);
+                    _helpinfo.DumpInfoAlternateNames(item.Key, ref entry);
                     WriteLine("");
                     WriteLine("Category: " + entry.category.name);
                     _helpinfo.DumpInfoCmdArguments(item.Key, ref entry);

@@ -433,7 +433,7 @@ namespace AppServerClientCLI
                     data = new JObject { { "id", cmdId } };
                     break;
                 case ConsoleCommands.SETSHAREDDEVICE:
-                    bValid = ReadArgs<AppServerApiSetSharedDevice>(ArgsParser.GetSetSharedDeviceoArgs, ref args, ref ret, out data);
+                    bValid = ReadArgs<AppServerApiSetSharedDevice>(ArgsParser.GetSetSharedDeviceArgs, ref args, ref ret, out data);
                     break;
                 case ConsoleCommands.LOGONRAS:
                     bValid = ReadArgs<AppServerApiLogonRas>(ArgsParser.GetLogonRasArgs, ref args, ref ret, out data);
