@@ -11,9 +11,9 @@ namespace AppServerClientCLI
             
             cat.commands = new int[]
             {
-                60,
-                18,
-                61,
+                (int)ConsoleCommands.STARTCLIENT,
+                (int)ConsoleCommands.STOPCLIENT,
+                (int)ConsoleCommands.RESTARTCLIENT,
             };
 
             category = cat;
@@ -25,7 +25,7 @@ namespace AppServerClientCLI
 
         private void AddStartClient(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(60, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.STARTCLIENT, new HelpInfoEntry
             {
                 command = "startclient",
                 description = "starts Contoso Client.",
@@ -47,7 +47,7 @@ namespace AppServerClientCLI
 
         private void AddStopClient(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(18, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.STOPCLIENT, new HelpInfoEntry
             {
                 command = "stopclient",
                 description = "closes Contoso Client.",
@@ -60,7 +60,7 @@ namespace AppServerClientCLI
 
         private void AddRestartClient(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(61, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.RESTARTCLIENT, new HelpInfoEntry
             {
                 command = "restartclient",
                 description = "closes and restarts an active instance of Contoso Client.",

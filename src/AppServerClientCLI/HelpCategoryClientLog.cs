@@ -11,22 +11,22 @@ namespace AppServerClientCLI
             
             cat.commands = new int[]
             {
-                83,
-                80,
-                82,
-                81
+                (int)ConsoleCommands.CLIENTLOGMSG,
+                (int)ConsoleCommands.CLIENTVIEWLOG,
+                (int)ConsoleCommands.CLIENTREADLOG,
+                (int)ConsoleCommands.CLIENTCLEARLOG
             };
 
             category = cat;
 
-            HelpInfo.AddUndocumentedCmd(ref dctHelp, ref category, 83, "clientlogmsg");
+            HelpInfo.AddUndocumentedCmd(ref dctHelp, ref category, (int)ConsoleCommands.CLIENTLOGMSG, "clientlogmsg");
             AddViewLog(ref dctHelp, ref category);
             AddReadLog(ref dctHelp, ref category);
             AddClearLog(ref dctHelp, ref category);
         }
         private void AddViewLog(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(80, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.CLIENTVIEWLOG, new HelpInfoEntry
             {
                 command = "clientviewlog",
                 description = "shows Contoso Client log file.",
@@ -43,7 +43,7 @@ namespace AppServerClientCLI
         }
         private void AddClearLog(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(81, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.CLIENTCLEARLOG, new HelpInfoEntry
             {
                 command = "clientclearlog",
                 description = "clears Contoso Client log file.",
@@ -56,7 +56,7 @@ namespace AppServerClientCLI
 
         private void AddReadLog(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(82, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.CLIENTREADLOG, new HelpInfoEntry
             {
                 command = "clientreadlog",
                 description = "reads the contents of Contoso Client log file.",

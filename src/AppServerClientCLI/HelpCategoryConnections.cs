@@ -11,14 +11,14 @@ namespace AppServerClientCLI
             
             cat.commands = new int[]
             {
-                2,
-                3,
-                21,
-                86,
-                4,
-                75,
-                74,
-                76,
+                (int)ConsoleCommands.LISTCONNECTIONS,
+                (int)ConsoleCommands.ADDCONNECTION,
+                (int)ConsoleCommands.UPDATECONNECTION,
+                (int)ConsoleCommands.DUPLICATECONNECTION,
+                (int)ConsoleCommands.DELETECONNECTION,
+                (int)ConsoleCommands.GETSHAREDDEVICE,
+                (int)ConsoleCommands.SETSHAREDDEVICE,
+                (int)ConsoleCommands.CLEARSHAREDDEVICE,
             };
 
             category = cat;
@@ -35,7 +35,7 @@ namespace AppServerClientCLI
 
         private void AddListConnections(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(2, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.LISTCONNECTIONS, new HelpInfoEntry
             {
                 command = "listconnections",
                 description = "provides information on existing connections.",
@@ -81,7 +81,7 @@ namespace AppServerClientCLI
 
         private void AddAddConnection(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(3, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.ADDCONNECTION, new HelpInfoEntry
             {
                 command = "addconnection",
                 description = "creates a new connection with or without showing the UI.",
@@ -120,7 +120,7 @@ namespace AppServerClientCLI
 
         private void AddUpdateConnection(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(21, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.UPDATECONNECTION, new HelpInfoEntry
             {
                 command = "updateconnection",
                 description = "changes credentials and (optionally) hardware ID.",
@@ -140,7 +140,7 @@ namespace AppServerClientCLI
 
         private void AddDuplicateConnection(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(86, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.DUPLICATECONNECTION, new HelpInfoEntry
             {
                 command = "duplicateconnection",
                 description = "duplicates an existing connection.",
@@ -168,7 +168,7 @@ namespace AppServerClientCLI
 
         private void AddDeleteConnection(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(4, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.DELETECONNECTION, new HelpInfoEntry
             {
                 command = "deleteconnection",
                 description = "deletes an existing connection.",
@@ -189,7 +189,7 @@ namespace AppServerClientCLI
 
         private void AddGetSharedDevice(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(75, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.GETSHAREDDEVICE, new HelpInfoEntry
             {
                 command = "getshareddevice",
                 description = "retrieves information about shared device configuration.",
@@ -215,7 +215,7 @@ namespace AppServerClientCLI
 
         private void AddSetSharedDevice(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(74, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.SETSHAREDDEVICE, new HelpInfoEntry
             {
                 command = "setshareddevice",
                 description = "updates the shared devcie configuration.",
@@ -260,7 +260,7 @@ namespace AppServerClientCLI
 
         private void AddClearSharedDevice(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            dctHelp.Add(76, new HelpInfoEntry
+            dctHelp.Add((int)ConsoleCommands.CLEARSHAREDDEVICE, new HelpInfoEntry
             {
                 command = "clearshareddevice",
                 description = "clears the shared device configuration.",

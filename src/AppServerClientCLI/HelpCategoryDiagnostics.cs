@@ -10,19 +10,19 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
         {
             name = "Diagnostics",
             commands = [
-                202,
-                203,
-                213,
-                204,
-                207,
-                310,
-                311,
-                85,
-                209,
-                210,
-                214,
-                212,
-                211
+                (int)ConsoleCommands.ENABLELOG,
+                (int)ConsoleCommands.DISABLELOG,
+                (int)ConsoleCommands.GETLOGSTATE,
+                (int)ConsoleCommands.CLEARLOG,
+                (int)ConsoleCommands.VIEWLOG,
+                (int)ConsoleCommands.UNIVERSALPRINTINGMONITOR,
+                (int)ConsoleCommands.URLREDIRMONITOR,
+                (int)ConsoleCommands.CLIENTREPORT,
+                (int)ConsoleCommands.ENABLEAUDIT,
+                (int)ConsoleCommands.DISABLEAUDIT,
+                (int)ConsoleCommands.GETAUDITSTATE,
+                (int)ConsoleCommands.GETAUDIT,
+                (int)ConsoleCommands.CLEARAUDIT
             ]
         };
 
@@ -43,7 +43,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddEnableLog(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(202, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.ENABLELOG, new HelpInfoEntry
         {
             command = "enablelog",
             description = "enables log. All commands called after this will be logged into the log file.",
@@ -56,7 +56,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddDisableLog(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(203, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.DISABLELOG, new HelpInfoEntry
         {
             command = "disablelog",
             description = "disables log.",
@@ -69,7 +69,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddGetLogState(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(213, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.GETLOGSTATE, new HelpInfoEntry
         {
             command = "getlogstate",
             description = "retrieve the log status.",
@@ -82,7 +82,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddClearLog(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(204, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.CLEARLOG, new HelpInfoEntry
         {
             command = "clearlog",
             description = "clears the log file.",
@@ -95,7 +95,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddViewLog(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(207, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.VIEWLOG, new HelpInfoEntry
         {
             command = "viewlog",
             description = "shows the log file.",
@@ -108,7 +108,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddUnivPrnMonitor(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(310, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.UNIVERSALPRINTINGMONITOR, new HelpInfoEntry
         {
             command = "universalprintingmonitor",
             description = "manages monitoring of universal printing jobs.",
@@ -203,7 +203,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddUrlRedirMonitor(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(311, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.URLREDIRMONITOR, new HelpInfoEntry
         {
             command = "urlredirmonitor",
             description = "manages monitoring of URL redirection jobs.",
@@ -263,7 +263,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddClientReport(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(85, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.CLIENTREPORT, new HelpInfoEntry
         {
             command = "clientreport",
             description = "provides diagnostics information about Contoso Client.",
@@ -317,7 +317,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddEnableAudit(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(209, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.ENABLEAUDIT, new HelpInfoEntry
         {
             command = "enableaudit",
             description = "enables CLI usage audit.",
@@ -330,7 +330,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddGetAuditState(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(214, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.GETAUDITSTATE, new HelpInfoEntry
         {
             command = "getauditstate",
             description = "retrieve the audit status.",
@@ -343,7 +343,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddDisableAudit(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(210, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.DISABLEAUDIT, new HelpInfoEntry
         {
             command = "disableaudit",
             description = "disables CLI usage audit.",
@@ -356,7 +356,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddClearAudit(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(211, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.CLEARAUDIT, new HelpInfoEntry
         {
             command = "clearaudit",
             description = "clears the CLI usage audit file.",
@@ -369,7 +369,7 @@ public class HelpCategoryDiagnostics : HelpCategoryBase
 
     private void AddGetAudit(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(212, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.GETAUDIT, new HelpInfoEntry
         {
             command = "getaudit",
             description = "retrieves the CLI usage audit file.",

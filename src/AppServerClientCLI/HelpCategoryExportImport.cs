@@ -9,7 +9,7 @@ public class HelpCategoryExportImport : HelpCategoryBase
         category = new HelpCategory
         {
             name = "Import-Export-Settings",
-            commands = [70, 71]
+            commands = [(int)ConsoleCommands.EXPORTSETTINGS, (int)ConsoleCommands.IMPORTSETTINGS]
         };
 
         AddExportSettings(ref dctHelp, ref category);
@@ -18,7 +18,7 @@ public class HelpCategoryExportImport : HelpCategoryBase
 
     private void AddExportSettings(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(70, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.EXPORTSETTINGS, new HelpInfoEntry
         {
             command = "exportsettings",
             description = "exports the settings of Contoso Client.",
@@ -53,7 +53,7 @@ public class HelpCategoryExportImport : HelpCategoryBase
 
     private void AddImportSettings(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(71, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.IMPORTSETTINGS, new HelpInfoEntry
         {
             command = "importsettings",
             description = "imports previously exported settings to Contoso Client.",

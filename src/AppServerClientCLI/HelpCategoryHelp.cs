@@ -10,10 +10,10 @@ public class HelpCategoryHelp : HelpCategoryBase
         {
             name = "Help",
             commands = [
-                1,
-                201,
-                206,
-                208
+                (int)ConsoleCommands.HELP,
+                (int)ConsoleCommands.GENERATEHELPTXT,
+                (int)ConsoleCommands.GENERATEHELPHTML,
+                (int)ConsoleCommands.GENERATEHELPMD
             ]
         };
 
@@ -25,7 +25,7 @@ public class HelpCategoryHelp : HelpCategoryBase
 
     private void AddHelp(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(1, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.HELP, new HelpInfoEntry
         {
             command = "help",
             alternatecmds = ["-help", "/help", "-?", "/?"],
@@ -73,7 +73,7 @@ public class HelpCategoryHelp : HelpCategoryBase
 
     private void AddGenerateHelpTxt(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(201, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.GENERATEHELPTXT, new HelpInfoEntry
         {
             command = "generatehelptxt",
             description = "generates documentation about the CLI interface in the plain text format.",
@@ -95,7 +95,7 @@ public class HelpCategoryHelp : HelpCategoryBase
 
     private void AddGenerateHelpHtml(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(206, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.GENERATEHELPHTML, new HelpInfoEntry
         {
             command = "generatehelphtml",
             description = "generates documentation about the CLI interface in the HTML format.",
@@ -117,7 +117,7 @@ public class HelpCategoryHelp : HelpCategoryBase
 
     private void AddGenerateHelpMD(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
     {
-        dctHelp.Add(208, new HelpInfoEntry
+        dctHelp.Add((int)ConsoleCommands.GENERATEHELPMD, new HelpInfoEntry
         {
             command = "generatehelpmd",
             description = "generates documentation about the CLI interface in the Markdown format.",

@@ -7,7 +7,7 @@ namespace AppServerClientCLI
     {
         internal HelpCategoryVersion(ref Dictionary<int, HelpInfoEntry> dctHelp)
         {
-            HelpCategoryBase.category = new HelpCategory() { name = "Version", commands = new int[] { 200, 205, 250 } };
+            HelpCategoryBase.category = new HelpCategory() { name = "Version", commands = new int[] { (int)ConsoleCommands.VERSION, (int)ConsoleCommands.CLIENTVERSION, (int)ConsoleCommands.CHECKFORUPDATE } };
             AddVersion(ref dctHelp, ref category);
             AddClientVersion(ref dctHelp, ref category);
             AddCheckForUpdate(ref dctHelp, ref category);
@@ -15,8 +15,7 @@ namespace AppServerClientCLI
 
         private void AddVersion(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            int cmd = 200;
-            dctHelp.Add(cmd, new HelpInfoEntry()
+            dctHelp.Add((int)ConsoleCommands.VERSION, new HelpInfoEntry()
             {
                 command = "version",
                 description = "provides version information for the CLI interface.",
@@ -38,8 +37,7 @@ namespace AppServerClientCLI
 
         private void AddClientVersion(ref Dictionary<int, HelpInfoEntry> dctHelp, ref HelpCategory cat)
         {
-            int cmd = 205;
-            dctHelp.Add(cmd, new HelpInfoEntry()
+            dctHelp.Add((int)ConsoleCommands.CLIENTVERSION, new HelpInfoEntry()
             {
                 command = "clientversion",
                 description = "provides version information for Fabrikam Client.",
@@ -62,8 +60,7 @@ namespace AppServerClientCLI
         {
             string sClientIsUpdatedMessage = "A new version of Fabrikam Client is now available. The new version takes full advantage of Fabrikam Remote Application Server, new features, security and stability improvements. Explore the latest updates at https://kb.fabrikam.example/en/131037#section6";
 
-            int cmd = 250;
-            dctHelp.Add(cmd, new HelpInfoEntry()
+            dctHelp.Add((int)ConsoleCommands.CHECKFORUPDATE, new HelpInfoEntry()
             {
                 command = "checkforupdate",
                 description = "checks whether a new version of Fabrikam Client is available (also checks the AVD client).",

@@ -466,7 +466,7 @@ namespace AppServerClientCLI
                 }
             }
 
-            if (helpcmd == 100)
+            if (helpcmd == (int)ConsoleCommands.STARTNOTIFICATIONS)
             {
                 _writer.WriteSubTitle("Possible notifications:");
                 foreach (var entryNotif in AppServerClient.CmdDefinitions.m_dctNotifications)
@@ -475,7 +475,7 @@ namespace AppServerClientCLI
                     _writer.WriteLine(message);
                 }
             }
-            else if (helpcmd == 50 || helpcmd == 51)
+            else if (helpcmd == (int)ConsoleCommands.GETSETTINGS || helpcmd == (int)ConsoleCommands.SETSETTINGS)
             {
                 AppServerClient.AppServerApiReturn result = new AppServerClient.AppServerApiReturn();
                 AppServerClient.AppServerApiSettingsData data = new AppServerClient.AppServerApiSettingsData();
@@ -739,7 +739,7 @@ namespace AppServerClientCLI
                     }
                 }
             }
-            else if (helpcmd != 1)
+            else if (helpcmd != (int)ConsoleCommands.HELP)
             {
                 _writer.WriteErrorLine("  'See Also' are not documented");
             }
