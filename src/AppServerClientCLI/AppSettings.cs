@@ -108,8 +108,7 @@ namespace AppServerClientCLI
                             throw new InvalidOperationException("Failed to open or create registry key.");
 
                         // Read the current value of the DWORD value, handle possible null
-                        object currentValueObject = key.GetValue(actualCommandName, 0);
-                        int currentValue = System.Convert.ToInt32(currentValueObject);
+                        int currentValue = System.Convert.ToInt32(key.GetValue(actualCommandName, 0));
 
                         // Increment the value
                         key.SetValue(actualCommandName, currentValue + 1, RegistryValueKind.DWord);
@@ -156,8 +155,7 @@ namespace AppServerClientCLI
                         if (key != null)
                         {
                             // Return the int value of the key, defaulting to 0 if the key doesn't exist
-                            object retval = key.GetValue(valueName, 0);
-                            val = System.Convert.ToInt32(retval);
+                            val = System.Convert.ToInt32(key.GetValue(valueName, 0));
                         }
                     }
                 }

@@ -94,7 +94,7 @@ namespace AppServerClientCLI
             }
             else if ((m.Msg == AppServerClient.MsgDefinitions.WM_FTRESULT) && (_mode == Mode.ftresult))
             {
-                if ((IntPtr)m.LParam == _window)
+                if (m.LParam == _window)
                 {
                     _ftresult = m.WParam.ToInt32();
                     Exit();

@@ -471,8 +471,7 @@ namespace AppServerClientCLI
                 _writer.WriteSubTitle("Possible notifications:");
                 foreach (var entryNotif in AppServerClient.CmdDefinitions.m_dctNotifications)
                 {
-                    var message = $" ({entryNotif.Key}).{entryNotif.Value}";
-                    _writer.WriteLine(message);
+                    _writer.WriteLine($" ({entryNotif.Key}).{entryNotif.Value}");
                 }
             }
             else if (helpcmd == (int)ConsoleCommands.GETSETTINGS || helpcmd == (int)ConsoleCommands.SETSETTINGS)
@@ -654,7 +653,7 @@ namespace AppServerClientCLI
                 }
                 if (tokenEnumValues.Type == JTokenType.Array)
                 {
-                    output = GetEnumFor(jObj, childname, (JArray)tokenEnumValues, entry);
+                    output = GetEnumFor(jObj, childname, tokenEnumValues, entry);
                 }
             }
 

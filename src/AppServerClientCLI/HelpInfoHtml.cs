@@ -20,8 +20,7 @@ namespace AppServerClientCLI
 			keyWord = keyWord.ToLower();
 			if (m_dctStyleTags.ContainsKey(keyWord))
 			{
-				var tagvalue = m_dctStyleTags[keyWord];
-				return tagvalue;
+				return m_dctStyleTags[keyWord];
 			}
 			else
 			{
