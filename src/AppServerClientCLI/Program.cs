@@ -207,7 +207,7 @@ namespace AppServerClientCLI
                         string file = GetArgOrAsk(args, "File name: ");
                         if (string.IsNullOrEmpty(file))
                             return PrintMissingArg("filename");
-                        return GetHelpInfo().SaveToTxtFile(file) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedToSaveSettings });
+                        return GetHelpInfo().SaveToTxtFile(file) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedCommandProcessing });
                     }
                 case ConsoleCommands.GENERATEHELPHTML:
                 case ConsoleCommands.GENERATEHELPMD:
@@ -217,7 +217,7 @@ namespace AppServerClientCLI
                             return PrintMissingArg("folder");
                         Directory.CreateDirectory(folder);
                         helpfolderformat format = id == (int)ConsoleCommands.GENERATEHELPHTML ? helpfolderformat.HTML : helpfolderformat.MD;
-                        return GetHelpInfo().SaveAllInfoToFolder(folder, format) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedToSaveSettings });
+                        return GetHelpInfo().SaveAllInfoToFolder(folder, format) ? 0 : PrintResult(new AppServerApiReturn { ReturnCode = (int)ReturnCode.FailedCommandProcessing });
                     }
                 case ConsoleCommands.VERSION:
                     return Version(GetHelpInfo());
@@ -697,7 +697,7 @@ namespace AppServerClientCLI
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
-                return (int)ReturnCode.FailedToSaveSettings;
+                return (int)ReturnCode.FailedCommandProcessing;
             }
             return 0;
         }
