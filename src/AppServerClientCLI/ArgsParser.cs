@@ -635,11 +635,11 @@ namespace AppServerClientCLI
 
             retData.Message = obj.ToString();
         }
-        public static void ValidateAccess(ref string[] args, out string type, List<string> missingArgs, bool bMandatory)
+        public static void ValidateAccess(ref string[] args, out string access, List<string> missingArgs, bool bMandatory)
         {
-            if (GetArgString(ref args, "access", out type, bMandatory == true ? missingArgs : null, true))
+            if (GetArgString(ref args, "access", out access, bMandatory == true ? missingArgs : null, true))
             {
-                if (missingArgs != null && type != "allow" && type != "deny")
+                if (missingArgs != null && access != "allow" && access != "deny")
                 {
                     missingArgs.Add("access");
                 }

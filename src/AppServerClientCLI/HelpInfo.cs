@@ -660,7 +660,7 @@ namespace AppServerClientCLI
             return output;
         }
 
-        private string GetEnumFor(JToken? jObj, string childname, JToken type, string entry)
+        private string GetEnumFor(JToken? jObj, string childname, JToken enumValues, string entry)
         {
             string output = "";
 
@@ -668,9 +668,9 @@ namespace AppServerClientCLI
 
             output = _writer.GetBulletListStart();
 
-            var last = type.Last();
+            var last = enumValues.Last();
 
-            foreach (JToken token in type.Children())
+            foreach (JToken token in enumValues.Children())
             {
                 int val = (int)jObj[childname][entry][iEnum];
                 
