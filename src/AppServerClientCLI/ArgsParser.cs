@@ -592,6 +592,10 @@ namespace AppServerClientCLI
             }
             catch
             {
+                if (missingArgs != null)
+                {
+                    missingArgs.Add(name);
+                }
                 return false;
             }
         }
@@ -608,6 +612,7 @@ namespace AppServerClientCLI
             {
                 return true;
             }
+            value = nDefaultValue;
             if (missingArgs != null)
             {
                 missingArgs.Add(name);

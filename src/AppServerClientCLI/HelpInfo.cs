@@ -420,7 +420,7 @@ namespace AppServerClientCLI
 
             if (entry.output == null || entry.output.Length == 0)
             {
-                Console.WriteLine(entry.command + " - Output data is not present\n");
+                _writer.WriteErrorLine(entry.command + " - Output data is not present\n");
                 return;
             }
             ValidateOutputData(ref entry);

@@ -93,7 +93,7 @@ namespace AppServerClientCLI
 			}
 			catch (Exception exc)
 			{
-				_helpinfo._writer.WriteErrorLine(exc.Message);
+				Console.WriteLine(exc.Message);
 				return false;
 			}
 
@@ -144,8 +144,6 @@ namespace AppServerClientCLI
 								lineOrig = lineOrig.Replace("%" + tag + "%", entry.description);
 							else if (tag == "CATEGORY")
 								lineOrig = lineOrig.Replace("%" + tag + "%", entry.category.name);
-							else
-								lineOrig = line;
 						}
 
 					}
@@ -156,8 +154,9 @@ namespace AppServerClientCLI
 
 				file.Close();
 			}
-			catch
+			catch (Exception exc)
 			{
+				Console.WriteLine(exc.Message);
 				return false;
 			}
 
@@ -219,8 +218,9 @@ namespace AppServerClientCLI
 
 				file.Close();
 			}
-			catch
+			catch (Exception exc)
 			{
+				Console.WriteLine(exc.Message);
 				return false;
 			}
 

@@ -48,8 +48,9 @@ namespace AppServerClientCLI
                     Save(folder, entry.command);
                 }
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                Console.WriteLine(exc.Message);
                 return false;
             }
             return true;

@@ -145,8 +145,9 @@ namespace AppServerClientCLI
                 _out = new StreamWriter(_file, false);
                 return true;
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                Console.WriteLine(exc.Message);
                 return false;
             }
         }

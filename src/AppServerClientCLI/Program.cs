@@ -566,6 +566,7 @@ namespace AppServerClientCLI
             {
                 WaitForReceiver(receiver, waitSeconds, ref ret);
             }
+            receiver?.Dispose();
             return PrintResult(ret);
         }
 
@@ -615,6 +616,7 @@ namespace AppServerClientCLI
             }
             Console.CancelKeyPress -= onCancel;
             connector.receiver = 0;
+            receiver.Dispose();
             return code;
         }
 

@@ -195,7 +195,10 @@ namespace AppServerClientCLI.Tests
         public void ClientLogShowsTheMessagesLogged()
         {
             Assert.Equal(0, cli.RunJson("clientlogmsg", "-msg", "hello log", "-level", "warning").Code);
-            Assert.Contains("level 2 code 0: hello log", (string)cli.RunJson("clientreadlog").Json["log"]);
+            Assert.Equal(0, cli.RunJson("clientlogmsg", "-msg", "unknown level", "-level", "verbose").Code);
+            string log = (string)cli.RunJson("clientreadlog").Json["log"];
+            Assert.Contains("level 2 code 0: hello log", log);
+            Assert.Contains("level 3 code 0: unknown level", log);
 
             Assert.Equal(0, cli.RunJson("clientclearlog").Code);
             Assert.Equal("", (string)cli.RunJson("clientreadlog").Json["log"]);

@@ -173,6 +173,11 @@ namespace AppServerClientCLI.Tests
             Assert.Contains("AppServerClientCLI setsmartsizing -id rdp:5 -type disabled", page);
             Assert.Contains("<a href=\"getsmartsizing.html\">getsmartsizing</a>", page);
             Assert.DoesNotContain("%", page);
+
+            Directory.CreateDirectory(Path.Combine(cli.Home, "blocked", "version.html"));
+            (code, output) = cli.Run("generatehelphtml", Path.Combine(cli.Home, "blocked"));
+            Assert.Equal(101, code);
+            Assert.Contains("version.html", output);
         }
 
         [Fact]
